@@ -1,0 +1,60 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+using MessagePack;
+using Newtonsoft.Json;
+using Utilities.Common;
+using Utilities.Common.Extensions;
+
+namespace Messages.Errors
+{
+    /// <summary>
+    /// Happens on creation a new file.
+    /// </summary>
+    [SuppressMessage( "SonarLint.CodeSmell", "S4039:Interface methods should be callable by derived types", Justification = "Generated" )]
+    [SuppressMessage( "Minor Bug", "S4035:Classes implementing \"IEquatable<T>\" should be sealed", Justification = "Generated" )]
+    [SuppressMessage( "ReSharper", "RedundantNameQualifier", Justification = "Generated" )]
+    [SuppressMessage( "ReSharper", "ArrangeThisQualifier", Justification = "Generated" )]
+    [SuppressMessage( "ReSharper", "RedundantNameQualifier", Justification = "Generated" )]
+    [SuppressMessage( "ReSharper", "RedundantNameQualifier", Justification = "Generated" )]
+    [SuppressMessage( "Naming", "CA1724:Type names should not match namespaces", Justification = "Generated" )]
+    [MessagePackObject]
+    public sealed class FileNotIncludedInAnyProject : ErrorBase, IEquatable<ErrorBase>
+    {
+        /// <summary>
+        /// Both serializers use this constructor; the parameter name must match FileName for
+        /// Json.NET binding.
+        /// </summary>
+        [JsonConstructor]
+        [SerializationConstructor]
+        public FileNotIncludedInAnyProject( string fileName ) : base()
+        {
+            this.FileName = fileName;
+        }
+
+        /// <summary>
+        /// Stored JSON uses "Filename"; changing the name or key 0 breaks reading older messages.
+        /// </summary>
+        [JsonProperty( "Filename" )]
+        [Key( (int)0 )]
+        public string FileName { get; set; }
+
+        [JsonIgnore]
+        [IgnoreMember]
+        public override bool HasContent => true;
+
+        /// <summary>
+        /// Case-insensitive hashing must stay matched with the case-insensitive Equals below.
+        /// </summary>
+        public override int GetHashCode() => new HashCode( base.GetHashCode() ).Add( this.FileName, StringComparer.OrdinalIgnoreCase );
+
+        /// <summary>
+        /// Same file under a different casing compares equal, so duplicate reports collapse.
+        /// </summary>
+        bool IEquatable<ErrorBase>.Equals( ErrorBase other ) => other is FileNotIncludedInAnyProject o && this.FileName.OrdinalIgnoreCaseEquals( o.FileName );
+
+        /// <summary>
+        /// The flag true goes with the case-insensitive file name, in step with Equals.
+        /// </summary>
+        public override HashCodeComputer ComputeHash( HashCodeComputer computer ) => base.ComputeHash( computer ).Add( this.FileName, true );
+    }
+}

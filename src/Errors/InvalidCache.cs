@@ -1,0 +1,26 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+using MessagePack;
+
+namespace Messages.Errors
+{
+    /// <summary>
+    /// Happens when cache is not valid for some reason (option <see cref="OptionType.Clear"/> was specified).
+    /// </summary>
+    [SuppressMessage( "SonarLint.CodeSmell", "S4039:Interface methods should be callable by derived types", Justification = "Generated" )]
+    [SuppressMessage( "Minor Bug", "S4035:Classes implementing \"IEquatable<T>\" should be sealed", Justification = "Generated" )]
+    [SuppressMessage( "ReSharper", "RedundantNameQualifier", Justification = "Generated" )]
+    [SuppressMessage( "ReSharper", "ArrangeThisQualifier", Justification = "Generated" )]
+    [SuppressMessage( "ReSharper", "RedundantNameQualifier", Justification = "Generated" )]
+    [SuppressMessage( "ReSharper", "RedundantNameQualifier", Justification = "Generated" )]
+    [SuppressMessage( "Naming", "CA1724:Type names should not match namespaces", Justification = "Generated" )]
+    [MessagePackObject]
+    public sealed class InvalidCache : ErrorBase, IEquatable<ErrorBase>
+    {
+        /// <summary>
+        /// This error has no fields, so any two instances are equal. Hashing and serialization come
+        /// from ErrorBase only.
+        /// </summary>
+        bool IEquatable<ErrorBase>.Equals( ErrorBase other ) => other is InvalidCache;
+    }
+}

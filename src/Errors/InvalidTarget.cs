@@ -1,0 +1,28 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+using MessagePack;
+
+namespace Messages.Errors
+{
+    /// <summary>
+    /// This error happens when some part of the project is inconsistent.
+    /// </summary>
+    /// <remarks>
+    /// Is bug in code, because project must be verified.
+    /// </remarks>
+    [SuppressMessage( "SonarLint.CodeSmell", "S4039:Interface methods should be callable by derived types", Justification = "Generated" )]
+    [SuppressMessage( "Minor Bug", "S4035:Classes implementing \"IEquatable<T>\" should be sealed", Justification = "Generated" )]
+    [SuppressMessage( "ReSharper", "RedundantNameQualifier", Justification = "Generated" )]
+    [SuppressMessage( "ReSharper", "ArrangeThisQualifier", Justification = "Generated" )]
+    [SuppressMessage( "ReSharper", "RedundantNameQualifier", Justification = "Generated" )]
+    [SuppressMessage( "ReSharper", "RedundantNameQualifier", Justification = "Generated" )]
+    [SuppressMessage( "Naming", "CA1724:Type names should not match namespaces", Justification = "Generated" )]
+    [MessagePackObject]
+    public sealed class InvalidTarget : ErrorBase, IEquatable<ErrorBase>
+    {
+        /// <summary>
+        /// This error has no data, so every InvalidTarget equals every other.
+        /// </summary>
+        bool IEquatable<ErrorBase>.Equals( ErrorBase other ) => other is InvalidTarget;
+    }
+}

@@ -1,0 +1,14 @@
+namespace Messages.Errors
+{
+    using MessagePack;
+
+    /// <summary>
+    /// Message for Error
+    /// </summary>
+    [MessagePackObject(keyAsPropertyName: false)]
+    public sealed class RedirectLimitExceeded : ErrorBase
+    {
+        /// <inheritdoc/>
+        bool System.IEquatable<ErrorBase>.Equals(ErrorBase? other) => other is RedirectLimitExceeded;
+    }
+}

@@ -1,0 +1,14 @@
+namespace Messages.Errors
+{
+    using MessagePack;
+
+    /// <summary>
+    /// Provides message That means an unknown request.
+    /// </summary>
+    [MessagePackObject(keyAsPropertyName: false)]
+    public sealed class UnknownRequestError : ErrorBase
+    {
+        /// <inheritdoc/>
+        bool System.IEquatable<ErrorBase>.Equals(ErrorBase? other) => other is UnknownRequestError;
+    }
+}

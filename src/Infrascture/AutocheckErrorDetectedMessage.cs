@@ -1,0 +1,24 @@
+using MessagePack;
+using Messages.DataContracts;
+
+namespace Messages.Infrascture
+{
+    /// <summary>
+    /// Message carrying a scan error found during an automatic check.
+    /// </summary>
+    [MessagePackObject]
+    public sealed class AutocheckErrorDetectedMessage
+    {
+        [SerializationConstructor]
+        public AutocheckErrorDetectedMessage( ScanError error)
+        {
+            Error = error;
+        }
+
+        /// <summary>
+        /// The integer key fixes the field position in the binary layout.
+        /// </summary>
+        [Key(0)]
+        public ScanError Error { get; }
+    }
+}

@@ -1,0 +1,26 @@
+using System;
+using MessagePack;
+using Messages.Common;
+
+namespace Messages.Infrascture
+{
+    [MessagePackObject]
+    public readonly struct ProjectSourceUpdatingInfo
+    {
+        /// <summary>
+        /// The keys start at 1; as a readonly struct it is copied by value.
+        /// </summary>
+        [SerializationConstructor]
+        public ProjectSourceUpdatingInfo(Guid projectId, Progress progress)
+        {
+            ProjectId = projectId;
+            Progress = progress;
+        }
+
+        [Key(1)]
+        public Guid ProjectId { get; }
+
+        [Key(2)]
+        public Progress Progress { get; }
+    }
+}

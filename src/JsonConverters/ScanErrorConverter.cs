@@ -1,0 +1,21 @@
+using Messages.DataContracts;
+using Newtonsoft.Json.Linq;
+using System;
+using Utilities.Common.Json.Converters;
+
+namespace Messages.JsonConverters
+{
+    public class ScanErrorConverter
+        : CustomJsonConverter<ScanError>
+    {
+        protected override ScanError Create(Type objectType, JObject jsonObject)
+        {
+            // The "errorType" value is looked up in ScanError.SealedHeirs to find the concrete
+            // type.
+            var errorType = jsonObject["errorType"].ToString();
+            ScanError.SealedHeirs.TryGetValue(errorType, out var scunSealedType);
+            // An unknown errorType leaves the type null, so ToObject fails here.
+            return (ScanError)jsonObject.ToObject(scunSealedType);
+        }
+    }
+}
