@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 using MessagePack;
 
-using Messages.MessagePack;
+using Messages.Formatters;
 
 namespace Messages.AI3
 {

@@ -5,7 +5,7 @@ using Newtonsoft.Json.Converters;
 using System.Collections.Immutable;
 using System.Diagnostics;
 using Messages.JsonConverters;
-using Messages.MessagePack;
+using Messages.Formatters;
 
 namespace Messages.DataContracts
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Messages.DataContracts.Enums;
 using Messages.JsonConverters;
-using Messages.MessagePack;
+using Messages.Formatters;
 using MessagePack;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;

@@ -47,7 +47,7 @@ namespace Messages.DataContracts
         /// after deserialization.
         /// </summary>
         [Key(2)]
-        [MessagePackFormatter(typeof(Messages.MessagePack.RelatedFilesSetFormatter), StringComparison.OrdinalIgnoreCase)]
+        [MessagePackFormatter(typeof(Messages.Formatters.RelatedFilesSetFormatter), StringComparison.OrdinalIgnoreCase)]
         public IReadOnlyDictionary<string, IReadOnlyCollection<string>> RelatedFilesSet { get; }
     }
 }

@@ -10,15 +10,15 @@ namespace Messages.Errors
     /// <summary>
     /// Pattern message error.
     /// </summary>
-    public class PatternError : ErrorBase
+    public class PatternError : ErrorBase, System.IEquatable<ErrorBase>
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="PatternError"/> class.
         /// </summary>
         /// <param name="patternKey">The message pattern key.</param>
         /// <param name="pattern">The failed pattern.</param>
-        /// <param name="beginLine">The begin line of pattern.</param>
-        /// <param name="beginColumn">The begin column of pattern.</param>
+        /// <param name="line">The begin line of pattern.</param>
+        /// <param name="column">The begin column of pattern.</param>
         /// <param name="endLine">The end line of pattern.</param>
         /// <param name="endColumn">The end column of pattern.</param>
         /// <param name="message">The error message.</param>
@@ -27,8 +27,8 @@ namespace Messages.Errors
         public PatternError(
             string patternKey,
             string pattern,
-            int beginLine,
-            int beginColumn,
+            int line,
+            int column,
             int endLine,
             int endColumn,
             string message)
@@ -37,10 +37,10 @@ namespace Messages.Errors
             // after the start.
             PatternKey = patternKey;
             Pattern = pattern;
-            // The begin line and column are exposed as Line and Column, so JSON with the
-            // JsonConstructor binds them by parameter name, not by property name.
-            Line = beginLine;
-            Column = beginColumn;
+            // The begin line and column are exposed as Line and Column; the parameters carry
+            // the same names, so JSON binds them through the JsonConstructor.
+            Line = line;
+            Column = column;
             EndLine = endLine;
             EndColumn = endColumn;
             Message = message;

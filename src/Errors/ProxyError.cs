@@ -6,7 +6,7 @@ namespace Messages.Errors
     /// Message for Error
     /// </summary>
     [MessagePackObject(keyAsPropertyName: false)]
-    public sealed class ProxyError : ErrorBase
+    public sealed class ProxyError : ErrorBase, System.IEquatable<ErrorBase>
     {
         /// <inheritdoc/>
         bool System.IEquatable<ErrorBase>.Equals(ErrorBase? other) => other is ProxyError;

@@ -6,7 +6,7 @@ namespace Messages.Errors
     /// Message for Error
     /// </summary>
     [MessagePackObject(keyAsPropertyName: false)]
-    public sealed class RedirectFailed : ErrorBase
+    public sealed class RedirectFailed : ErrorBase, System.IEquatable<ErrorBase>
     {
         /// <inheritdoc/>
         bool System.IEquatable<ErrorBase>.Equals(ErrorBase? other) => other is RedirectFailed;

@@ -6,7 +6,7 @@ namespace Messages.Errors
     /// Provides message that all file are filtered.
     /// </summary>
     [MessagePackObject(keyAsPropertyName: false)]
-    public sealed class RequestFilteredNone : ErrorBase
+    public sealed class RequestFilteredNone : ErrorBase, System.IEquatable<ErrorBase>
     {
         /// <inheritdoc/>
         bool System.IEquatable<ErrorBase>.Equals(ErrorBase? other) => other is RequestFilteredNone;

@@ -9,7 +9,7 @@ namespace Messages.Errors
     /// Provides message that Scan Agent cannot work properly.
     /// </summary>
     [MessagePackObject(keyAsPropertyName: false)]
-    public sealed class ScanAgentError : ErrorBase
+    public sealed class ScanAgentError : ErrorBase, System.IEquatable<ErrorBase>
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="ScanAgentError"/> class.

@@ -11,7 +11,7 @@ namespace Messages.Errors
     /// Provides message that scan processes are timeout.
     /// </summary>
     [MessagePackObject(keyAsPropertyName: false)]
-    public sealed class ScanTimeoutError : ErrorBase
+    public sealed class ScanTimeoutError : ErrorBase, System.IEquatable<ErrorBase>
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="ScanTimeoutError"/> class.
@@ -62,6 +62,6 @@ namespace Messages.Errors
         }
 
         /// <inheritdoc/>
-        public override HashCodeComputer ComputeHash(HashCodeComputer computer) => base.ComputeHash(computer).Add(this.FileName, sensitive: true);
+        public override HashCodeComputer ComputeHash(HashCodeComputer computer) => base.ComputeHash(computer).Add(this.FileName, allowCaseDifferences: true);
     }
 }

@@ -11,7 +11,7 @@ namespace Messages.Errors
     /// Message for Error
     /// </summary>
     [MessagePackObject(keyAsPropertyName: false)]
-    public sealed class SolutionLoadingError : ErrorBase
+    public sealed class SolutionLoadingError : ErrorBase, System.IEquatable<ErrorBase>
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="SolutionLoadingError"/> class.
@@ -51,6 +51,6 @@ namespace Messages.Errors
         }
 
         /// <inheritdoc/>
-        public override HashCodeComputer ComputeHash(HashCodeComputer computer) => base.ComputeHash(computer).Add(this.Path, sensitive: true);
+        public override HashCodeComputer ComputeHash(HashCodeComputer computer) => base.ComputeHash(computer).Add(this.Path, allowCaseDifferences: true);
     }
 }

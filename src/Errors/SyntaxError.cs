@@ -11,7 +11,7 @@ namespace Messages.Errors
     /// Provides message that indicates a syntax error in a file.
     /// </summary>
     [MessagePackObject(keyAsPropertyName: false)]
-    public sealed class SyntaxError : ErrorBase
+    public sealed class SyntaxError : ErrorBase, System.IEquatable<ErrorBase>
     {
         /// <summary>
         /// The deserialization constructor takes only a start point. It reuses line and column as
@@ -162,7 +162,7 @@ namespace Messages.Errors
             // Only File is flagged as sensitive; the other values go in plain, in a fixed order
             // after the base state.
             var computed = base.ComputeHash(computer);
-            computed = computed.Add(this.File, sensitive: true);
+            computed = computed.Add(this.File, allowCaseDifferences: true);
             computed = computed.Add(this.Line);
             computed = computed.Add(this.Column);
             computed = computed.Add(this.EndLine);

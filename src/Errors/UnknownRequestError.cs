@@ -6,7 +6,7 @@ namespace Messages.Errors
     /// Provides message That means an unknown request.
     /// </summary>
     [MessagePackObject(keyAsPropertyName: false)]
-    public sealed class UnknownRequestError : ErrorBase
+    public sealed class UnknownRequestError : ErrorBase, System.IEquatable<ErrorBase>
     {
         /// <inheritdoc/>
         bool System.IEquatable<ErrorBase>.Equals(ErrorBase? other) => other is UnknownRequestError;

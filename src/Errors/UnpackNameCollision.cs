@@ -12,7 +12,7 @@ namespace Messages.Errors
     /// to create the directory where the jar contents should be extracted.
     /// </summary>
     [MessagePackObject(keyAsPropertyName: false)]
-    public sealed class UnpackNameCollision : ErrorBase
+    public sealed class UnpackNameCollision : ErrorBase, System.IEquatable<ErrorBase>
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="UnpackNameCollision"/> class.

@@ -12,7 +12,7 @@ namespace Messages.Errors
     /// Archive (.JAR) that was the result of decompiling a WAR.
     /// </summary>
     [MessagePackObject(keyAsPropertyName: false)]
-    public sealed class WebInfNotFound : ErrorBase
+    public sealed class WebInfNotFound : ErrorBase, System.IEquatable<ErrorBase>
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="WebInfNotFound"/> class.

@@ -13,7 +13,7 @@ namespace Messages.Errors
     /// Provides message that indicates yara rule compilation issues.
     /// </summary>
     [MessagePackObject(keyAsPropertyName: false)]
-    public sealed class YaraCompilationError : ErrorBase
+    public sealed class YaraCompilationError : ErrorBase, System.IEquatable<ErrorBase>
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="YaraCompilationError"/> class.

@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 using Utilities.Common.Extensions;
 
-namespace Messages.MessagePack
+namespace Messages.Formatters
 {
     /// <summary>
     /// Formatter for string-keyed dictionaries whose key comparer is chosen by the StringComparison

@@ -6,7 +6,7 @@ using Messages.DataContracts.Enums;
 using System;
 using System.Collections.Generic;
 
-namespace Messages.MessagePack
+namespace Messages.Formatters
 {
     /// <summary>
     /// Picks the concrete description formatter from the IssueType stored inside the serialized

@@ -6,7 +6,7 @@ using Messages.DataContracts.Enums;
 using System;
 using System.Collections.Generic;
 
-namespace Messages.MessagePack
+namespace Messages.Formatters
 {
     /// <summary>
     /// Same dispatch as IssueDescriptionFormatter but for metadata: the IssueType stored in the

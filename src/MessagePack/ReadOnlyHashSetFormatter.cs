@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using Utilities.Common.Extensions;
 
-namespace Messages.MessagePack
+namespace Messages.Formatters
 {
     /// <summary>
     /// Reads a string set back as a HashSet using the given StringComparison; callers see it only

@@ -4,7 +4,7 @@ using MessagePack;
 using MessagePack.Formatters;
 using Utilities.Common.Extensions;
 
-namespace Messages.MessagePack
+namespace Messages.Formatters
 {
     /// <summary>
     /// Serializes a map from string to string set by hand so both the dictionary keys and the inner

@@ -2,7 +2,7 @@ using System;
 using MessagePack;
 using MessagePack.Formatters;
 
-namespace Messages.MessagePack
+namespace Messages.Formatters
 {
     /// <summary>
     /// Writes a Type as its assembly-qualified name and reads it back with Type.GetType.

@@ -5,7 +5,7 @@ using System.Linq;
 using MessagePack;
 
 using Messages.DataContracts.Enums;
-using Messages.MessagePack;
+using Messages.Formatters;
 
 using Newtonsoft.Json;
 

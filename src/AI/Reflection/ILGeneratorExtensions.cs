@@ -1,0 +1,12 @@
+using System.Reflection.Emit;
+
+namespace AI.Reflection
+{
+    public static class ILGeneratorExtensions
+    {
+        /// <summary>
+        /// Wraps the generator for chained emission.
+        /// </summary>
+        public static FluentILGenerator Fluent(this ILGenerator generator) => new FluentILGenerator(generator);
+    }
+}
