@@ -1,5 +1,4 @@
 using Messages.DataContracts;
-using Messages.DataContracts.Extension;
 using MessagePack;
 using Newtonsoft.Json;
 

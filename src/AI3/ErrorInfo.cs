@@ -9,6 +9,7 @@ using MessagePack;
 
 using Messages.DataContracts;
 using Messages.Errors;
+using Utilities.Common;
 
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
@@ -175,7 +176,7 @@ namespace Messages.AI3
                 && string.Equals(ErrorType, other.ErrorType, StringComparison.Ordinal)
                 && string.Equals(Message, other.Message, StringComparison.Ordinal)
                 && string.Equals(PhysicalPath, other.PhysicalPath, StringComparison.Ordinal)
-                && Error.Equals(other.Error);
+                && ((IEquatable<ErrorBase>)Error).Equals(other.Error);
         }
     }
 

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 
 using Messages.DataContracts.Core.VFS;
 using Messages.DataContracts.VFS;
+using Node = Messages.DataContracts.Core.VFS.Node;
 
 using MessagePack;
 

@@ -26,10 +26,10 @@ namespace Messages.DataContracts
             string cveId,
             string cweId,
             CvssData cvss)
-            : base(key, IssueType.OpenSource, level)
+            : base(key, IssueType.Fingerprint, level)
         {
             // The issueType argument is ignored, because the base always receives
-            // IssueType.OpenSource.
+            // IssueType.Fingerprint.
             this.ComponentName = componentName;
             this.CveId = cveId;
             this.CweId = cweId;

@@ -114,13 +114,13 @@ namespace Messages.DataContracts
     {
         [SerializationConstructor]
         public Fingerprint(
-            string name,
+            string componentName,
             IReadOnlyCollection<FileInformation> fileInformations,
             IReadOnlyCollection<ComponentVersionMap> versionMaps,
             string unitOrder
         )
         {
-            ComponentName = name;
+            ComponentName = componentName;
             FileInformations = fileInformations;
             VersionMaps = versionMaps;
             UnitOrder = unitOrder;

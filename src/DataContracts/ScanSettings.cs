@@ -20,7 +20,9 @@ namespace Messages.DataContracts
     /// </summary>
     [MessagePackObject]
     public class ScanSettings :
-        IScanSettings, IEquatable<ScanSettings>
+        IScanSettings, ISourceScanSettings, IJavaSettings, IJavaScriptSettings, ICSharpSettings, IPhpSettings,
+        IBinarySettings, IPmTaintSettings, IConfigSettings, IFingerprintSettings, IBlackBoxSettings,
+        ICommonSettings, IDependencyCheckSettings, IEquatable<ScanSettings>
     {
 
         [SerializationConstructor, JsonConstructor]

@@ -13,13 +13,13 @@ namespace Messages.DataContracts
         /// </summary>
         public static IReadOnlyCollection<string> OptimizeSkipFilesFolders(IEnumerable<string> skipFilesFolders)
         {
-            // Descending order places a longer path like "a/b" before its prefix "a", so a prefix
-            // is always found after the paths that extend it.
+            // Ascending order places a prefix like "a" before the longer paths like "a/b" that
+            // extend it, so the paths under a kept path follow it.
             var divided = skipFilesFolders
                 .OrEmpty()
                 .Select(x => (string)x.AsPath().CutFirstTrailingSlash())
                 .Distinct()
-                .OrderByDescending(x => x)
+                .OrderBy(x => x)
                 .ToList();
 
             // Clear 'hierarchy' duplicates.
@@ -27,10 +27,10 @@ namespace Messages.DataContracts
             {
                 var current = divided[i];
                 var nextIndex = i + 1;
-                // The check is a plain case-insensitive prefix test, so "ab" also removes "a"
-                // while "ab" is kept. It only compares adjacent entries in sorted order.
+                // The check is a plain case-insensitive prefix test, so "a" also removes "ab"
+                // while "a" is kept. It only compares adjacent entries in sorted order.
                 while (nextIndex < divided.Count &&
-                       current.OrdinalIgnoreCaseStartsWith(divided[nextIndex]))
+                       divided[nextIndex].OrdinalIgnoreCaseStartsWith(current))
                 {
                     divided.RemoveAt(nextIndex);
                 }

@@ -26,7 +26,6 @@ namespace Messages.DataContracts
         }
 
         [JsonProperty("WarningType")]
-        [JsonConverter(typeof(StringEnumConverter))]
         [Key(0)]
         public string Type { get; }
 

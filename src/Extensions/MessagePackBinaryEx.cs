@@ -11,7 +11,7 @@ namespace Messages.Extensions
         /// Returns the offset of a property's value, given a dotted path of map keys and [n] array
         /// indexes, for example "Items.[2].Name".
         /// </summary>
-        public static int GetPropertyOffset(byte[] data, string propertyPath, int offset, out byte[] buffer)
+        public static int GetPropertyOffset(this byte[] data, string propertyPath, int offset, out byte[] buffer)
         {
             var position = offset;
             var properties = propertyPath.Split('.');

@@ -152,8 +152,8 @@ namespace Messages.Extensions
                     // A language wins only when its score is strictly greater than every other
                     // one; a tie at the top leaves None. The comparer order only decides which
                     // entry is checked first.
-                    language = languages.FirstOrDefault(x => x.Value > languages.Where(y => y.Key != x.Key).Max(y => y.Value))
-                                        .Key;
+                    language = languages.Where(x => x.Value > languages.Where(y => y.Key != x.Key).Max(y => y.Value))
+                                        .Select(x => x.Key).DefaultIfEmpty(ProgrammingLanguage.None).First();
                 }
 
                 if (useDefaultLanguage && language == ProgrammingLanguage.None)

@@ -7,8 +7,8 @@ namespace Messages.Infrascture
     public sealed class ChangingIssuesStatesInfo
     {
         /// <summary>
-        /// The keys start at 1, not 0, and these indices have to stay fixed for peers that already
-        /// read them.
+        /// The keys follow the constructor's parameters, 0 and 1, as MessagePack binds them by
+        /// position.
         /// </summary>
         [SerializationConstructor]
         public ChangingIssuesStatesInfo(Guid projectId, Guid scanResultId)
@@ -17,10 +17,10 @@ namespace Messages.Infrascture
             ScanResultId = scanResultId;
         }
 
-        [Key(1)] 
+        [Key(0)] 
         public Guid ProjectId { get; }
 
-        [Key(2)]
+        [Key(1)]
         public Guid ScanResultId { get; }
     }
 }

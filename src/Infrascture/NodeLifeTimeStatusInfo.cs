@@ -1,5 +1,6 @@
 using MessagePack;
 using Messages.DataContracts.VFS;
+using Newtonsoft.Json;
 
 namespace Messages.Infrascture
 {
@@ -14,6 +15,7 @@ namespace Messages.Infrascture
         {
         }
 
+        [JsonConstructor]
         [SerializationConstructor]
         public NodeLifeTimeStatusInfo(string nodePath, LifeTimeStatus status)
         {

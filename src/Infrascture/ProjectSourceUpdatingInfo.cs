@@ -8,7 +8,8 @@ namespace Messages.Infrascture
     public readonly struct ProjectSourceUpdatingInfo
     {
         /// <summary>
-        /// The keys start at 1; as a readonly struct it is copied by value.
+        /// The keys follow the constructor's parameters, 0 and 1; as a readonly struct it is
+        /// copied by value.
         /// </summary>
         [SerializationConstructor]
         public ProjectSourceUpdatingInfo(Guid projectId, Progress progress)
@@ -17,10 +18,10 @@ namespace Messages.Infrascture
             Progress = progress;
         }
 
-        [Key(1)]
+        [Key(0)]
         public Guid ProjectId { get; }
 
-        [Key(2)]
+        [Key(1)]
         public Progress Progress { get; }
     }
 }

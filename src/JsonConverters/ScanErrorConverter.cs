@@ -10,11 +10,11 @@ namespace Messages.JsonConverters
     {
         protected override ScanError Create(Type objectType, JObject jsonObject)
         {
-            // The "errorType" value is looked up in ScanError.SealedHeirs to find the concrete
+            // The "ErrorType" value is looked up in ScanError.SealedHeirs to find the concrete
             // type.
-            var errorType = jsonObject["errorType"].ToString();
+            var errorType = jsonObject["ErrorType"].ToString();
             ScanError.SealedHeirs.TryGetValue(errorType, out var scunSealedType);
-            // An unknown errorType leaves the type null, so ToObject fails here.
+            // An unknown ErrorType leaves the type null, so ToObject fails here.
             return (ScanError)jsonObject.ToObject(scunSealedType);
         }
     }

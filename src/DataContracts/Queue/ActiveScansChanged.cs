@@ -1,5 +1,6 @@
 using System;
 using MessagePack;
+using Newtonsoft.Json;
 
 namespace Messages.DataContracts.Queue
 {
@@ -19,6 +20,7 @@ namespace Messages.DataContracts.Queue
         {
         }
 
+        [JsonConstructor]
         [SerializationConstructor]
         public ActiveScansChanged(Guid id, ActiveScanItem[] activeItems) : base(id)
         {

@@ -55,9 +55,9 @@ namespace Messages.DataContracts.Queue
         }
 
         /// <summary>
-        /// Only MessagePack gets an explicit constructor marker here; JSON reading relies on
-        /// Newtonsoft's own constructor selection.
+        /// Both serializers read the message through this constructor.
         /// </summary>
+        [JsonConstructor]
         [SerializationConstructor]
         public RunProjectWorkerMessage(Guid id, string projectName, string politics):base(id)
         {
@@ -85,14 +85,14 @@ namespace Messages.DataContracts.Queue
         public StopAgentMessage() : this(Guid.Empty)
         {
         }
-        public StopAgentMessage(Guid scanResutId) : this(Guid.NewGuid(), scanResutId)
+        public StopAgentMessage(Guid scanResultId) : this(Guid.NewGuid(), scanResultId)
         {
         }
         [JsonConstructor]
         [SerializationConstructor]
-        public StopAgentMessage(Guid id, Guid scanResutId) : base(id)
+        public StopAgentMessage(Guid id, Guid scanResultId) : base(id)
         {
-            ScanResultId = scanResutId;
+            ScanResultId = scanResultId;
         }
 
         [Key(1)]

@@ -1,0 +1,60 @@
+using System.Collections.Generic;
+using System.Linq;
+using Utilities.Common.Extensions;
+
+namespace Messages.DataContracts
+{
+    /// <summary>
+    /// A folder of a scan target: its name, its subfolders and file names, and whether it holds
+    /// anything. Leaves that were not listed carry null lists.
+    /// </summary>
+    public sealed class DirectoryContent
+    {
+        public DirectoryContent(string name, IReadOnlyCollection<DirectoryContent> directories, IReadOnlyCollection<string> files, bool hasContent)
+        {
+            Name = name;
+            Directories = directories;
+            Files = files;
+            HasContent = hasContent;
+        }
+
+        public DirectoryContent(string name, bool hasContent) : this(name, null, null, hasContent)
+        {
+        }
+
+        public string Name { get; }
+
+        public IReadOnlyCollection<DirectoryContent> Directories { get; private set; }
+
+        public IReadOnlyCollection<string> Files { get; private set; }
+
+        public bool HasContent { get; private set; }
+
+        /// <summary>
+        /// Marks the folder as holding something and returns it.
+        /// </summary>
+        public DirectoryContent SetHasContent()
+        {
+            HasContent = true;
+            return this;
+        }
+
+        /// <summary>
+        /// Adds a subfolder, marks the folder as holding something and returns it.
+        /// </summary>
+        public DirectoryContent AddDirectory(DirectoryContent directory)
+        {
+            Directories = Directories.OrEmpty().Append(directory).ToList();
+            return SetHasContent();
+        }
+
+        /// <summary>
+        /// Adds a file name, marks the folder as holding something and returns it.
+        /// </summary>
+        public DirectoryContent AddFile(string file)
+        {
+            Files = Files.OrEmpty().Append(file).ToList();
+            return SetHasContent();
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Messages.Infrascture.Enums
+{
+    /// <summary>
+    /// Event that produced a delta.
+    /// </summary>
+    public enum DeltaEventType
+    {
+        Scan
+    }
+}

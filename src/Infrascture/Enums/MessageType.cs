@@ -1,0 +1,12 @@
+namespace Messages.Infrascture.Enums
+{
+    /// <summary>
+    /// Infrastructure message kinds.
+    /// </summary>
+    public enum MessageType
+    {
+        SaveGlobalSettings,
+
+        GlobalSettings
+    }
+}

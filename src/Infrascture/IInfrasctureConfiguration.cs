@@ -1,0 +1,9 @@
+namespace Messages.Infrascture
+{
+    /// <summary>
+    /// The configuration of the infrastructure.
+    /// </summary>
+    public interface IInfrasctureConfiguration
+    {
+    }
+}
