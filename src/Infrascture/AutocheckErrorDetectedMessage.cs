@@ -1,5 +1,6 @@
 using MessagePack;
 using Messages.DataContracts;
+using Messages.Formatters;
 
 namespace Messages.Infrascture
 {
@@ -19,6 +20,7 @@ namespace Messages.Infrascture
         /// The integer key fixes the field position in the binary layout.
         /// </summary>
         [Key(0)]
+        [MessagePackFormatter(typeof(ScanErrorFormatter))]
         public ScanError Error { get; }
     }
 }
