@@ -44,7 +44,7 @@ namespace Messages.DataContracts
         /// </summary>
         public DirectoryContent AddDirectory(DirectoryContent directory)
         {
-            Directories = Directories.OrEmpty().Append(directory).ToList();
+            Directories = Append(Directories, directory);
             return SetHasContent();
         }
 
@@ -53,8 +53,18 @@ namespace Messages.DataContracts
         /// </summary>
         public DirectoryContent AddFile(string file)
         {
-            Files = Files.OrEmpty().Append(file).ToList();
+            Files = Append(Files, file);
             return SetHasContent();
+        }
+
+        /// <summary>
+        /// Adds to a list in place; any other collection, or none, is first copied into a new list.
+        /// </summary>
+        private static List<T> Append<T>(IReadOnlyCollection<T> items, T item)
+        {
+            var list = items as List<T> ?? items.OrEmpty().ToList();
+            list.Add(item);
+            return list;
         }
     }
 }
