@@ -17,9 +17,15 @@ namespace Messages.Example
     {
         public static int Main(string[] args)
         {
-            if (args.Length != 1 || !Directory.Exists(args[0]))
+            if (args.Length != 1)
             {
-                Console.Error.WriteLine($"error: no such folder: {(args.Length > 0 ? args[0] : "(none given)")}");
+                Console.Error.WriteLine("usage: Messages.Example <folder>");
+                return 1;
+            }
+
+            if (!Directory.Exists(args[0]))
+            {
+                Console.Error.WriteLine($"error: no such folder: {args[0]}");
                 return 1;
             }
 
@@ -28,7 +34,8 @@ namespace Messages.Example
 
             IScanSettings settings = new ScanSettings().SetDefaults();
             settings.Common.ProgrammingLanguage = language;
-            settings.Common.ScanAppType = settings.Common.ScanAppType.SetMainLanguage(language, false, false);
+            settings.Common.ScanAppType = settings.Common.ScanAppType.SetMainLanguage(
+                language, settings.PmTaint.UsePmAnalysis.GetValueOrDefault(), settings.PmTaint.UseTaintAnalysis);
             settings.SetScanTargetWithExistsCheck(folder);
 
             var project = new Project(settings) { Name = Path.GetFileName(folder.TrimEnd(Path.DirectorySeparatorChar)) };

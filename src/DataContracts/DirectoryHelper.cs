@@ -155,8 +155,9 @@ namespace Messages.DataContracts
 
         public static bool IsSingleFileContent(this DirectoryContent directoryContent)
         {
-            // Exactly one file and no subfolders; a null node gives false.
-            return directoryContent != null && directoryContent.Files.Count == 1 && directoryContent.Directories.Count == 0;
+            // Exactly one file and no subfolders; a null node gives false, and a null list counts
+            // as empty.
+            return directoryContent != null && directoryContent.Files?.Count == 1 && (directoryContent.Directories?.Count ?? 0) == 0;
         }
     }
 }

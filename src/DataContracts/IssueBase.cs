@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using MessagePack;
 using Messages.DataContracts.Enums;
 using Newtonsoft.Json;
 

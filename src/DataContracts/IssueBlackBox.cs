@@ -3,6 +3,9 @@ using Messages.DataContracts.Enums;
 
 namespace Messages.DataContracts
 {
+    /// <summary>
+    /// An issue found by a web (BlackBox) scan.
+    /// </summary>
     [MessagePackObject(keyAsPropertyName: true)]
     public sealed class IssueBlackBox : IssueBase
     {

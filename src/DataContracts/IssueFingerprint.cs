@@ -4,6 +4,9 @@ using Messages.DataContracts.Enums;
 
 namespace Messages.DataContracts
 {
+    /// <summary>
+    /// A known component found by its fingerprint, with its name and version.
+    /// </summary>
     [MessagePackObject(keyAsPropertyName: true)]
     public sealed class IssueFingerprint : IssueBase
     {

@@ -3,6 +3,9 @@ using Messages.DataContracts.Enums;
 
 namespace Messages.DataContracts
 {
+    /// <summary>
+    /// A match of a Yara rule, with the rule's name.
+    /// </summary>
     [MessagePackObject(keyAsPropertyName: true)]
     public sealed class IssueYaraMatch : IssueStaticBase
     {

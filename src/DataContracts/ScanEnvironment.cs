@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using MessagePack;
+using Newtonsoft.Json;
 using Messages.DataContracts.Enums;
 using Utilities.Common;
 using Utilities.Common.Extensions;
@@ -49,6 +50,7 @@ namespace Messages.DataContracts
         /// of the values, not their references.
         /// </summary>
         [Key(5)]
+        [JsonProperty(ObjectCreationHandling = ObjectCreationHandling.Replace)]
         public Dictionary<ScanAppType, byte[]> SastHashes {get;set;}
 
         [Key(6)]

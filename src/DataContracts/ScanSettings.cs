@@ -478,7 +478,7 @@ namespace Messages.DataContracts
             hashCode = hashCode.Add(RootFolder, StringComparer.OrdinalIgnoreCase);
             hashCode = hashCode.Add(ScanTarget, StringComparer.OrdinalIgnoreCase);
             hashCode = hashCode.Add(ActualScanTarget, StringComparer.OrdinalIgnoreCase);
-            hashCode = hashCode.Add(Site, StringComparer.Ordinal);
+            hashCode = hashCode.Add(Site, StringComparer.OrdinalIgnoreCase);
             hashCode = hashCode.Add(JavaParameters, StringComparer.Ordinal);
             hashCode = hashCode.Add(IsUnpackUserPackages);
             hashCode = hashCode.Add(IsDownloadDependencies);
@@ -516,7 +516,6 @@ namespace Messages.DataContracts
             hashCode = hashCode.Add(FullRescanOnNewFilesAdded);
             hashCode = hashCode.Add(UsePmAnalysis);
             hashCode = hashCode.Add(UseTaintAnalysis);
-            hashCode = hashCode.Add(DisableInterpretCores);
             hashCode = hashCode.Add((int) JavaVersion);
             hashCode = hashCode.Add(UseIssueTrackerIntegration);
             // Headers are added entry by entry with ordinal comparison, in list order.

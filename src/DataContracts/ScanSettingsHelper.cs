@@ -9,7 +9,7 @@ namespace Messages.DataContracts
     {
         /// <summary>
         /// Returns distinct paths without trailing slashes, dropping any path that lies under
-        /// another kept path. Null input gives an empty result.
+        /// another kept path. Empty entries are left out; null input gives an empty result.
         /// </summary>
         public static IReadOnlyCollection<string> OptimizeSkipFilesFolders(IEnumerable<string> skipFilesFolders)
         {
@@ -18,6 +18,8 @@ namespace Messages.DataContracts
             var divided = skipFilesFolders
                 .OrEmpty()
                 .Select(x => (string)x.AsPath().CutFirstTrailingSlash())
+                // An empty entry would be a prefix of every path, so it is left out.
+                .Where(x => x.Length != 0)
                 .Distinct()
                 .OrderBy(x => x)
                 .ToList();

@@ -53,10 +53,9 @@ namespace Messages.Extensions
             var headerPosition = stream.Position;
             if (issues is ICollection<IssueBase> issuesCollection)
             {
-                // The header already says Count, but an issue whose type is missing from
-                // SealedHeirs is skipped and still counted by the loop below. The loop then adds
-                // the written issues on top of Count.
-                count = issuesCollection.Count;
+                // The header counts only the issues whose type is in SealedHeirs, the ones the
+                // loop below writes.
+                count = issuesCollection.Count(issue => IssueBase.SealedHeirs.ContainsKey(issue.IssueType));
                 useBuffer = false;
             }
 
@@ -140,8 +139,11 @@ namespace Messages.Extensions
                                             .Deserialize(data, offset, MessagePackSerializer.DefaultResolver, out readSize);
             offset += readSize;
             IssueBase issue = null;
+            // A nil issue slot means PackIssue wrote no issue.
+            if (MessagePackBinary.IsNil(data, offset))
+                return (issue, guid);
             // The issue type is read first to choose the concrete type before the whole issue map
-            // is deserialized. A nil issue slot is not a map, so GetPropertyOffset throws here.
+            // is deserialized.
             var propertyOffset = MessagePackBinaryEx.GetPropertyOffset(data, nameof(IssueBase.IssueType), offset, out var tempData);
             var issueTypeValue =
                 (IssueTypeData) MessagePackBinary.ReadInt32(data, propertyOffset, out readSize);

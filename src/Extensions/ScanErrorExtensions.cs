@@ -33,15 +33,14 @@ namespace Messages.Extensions
             // header can be written after counting.
             if (errors is ICollection<ScanError> errorsCollection)
             {
-                totalScanErrors = errorsCollection.Count;
+                totalScanErrors = errorsCollection.Count(scanError => ScanError.SealedHeirs.ContainsKey(scanError.ErrorType));
                 isNumberKnown = true;
             }
 
             MemoryStream actualStream;
             if (isNumberKnown)
             {
-                // Header uses the full collection count; errors of unknown types are skipped but
-                // still add to totalScanErrors, so the two counts can disagree.
+                // Header counts only the errors of known types, the ones the loop below writes.
                 MessagePackBinary.WriteArrayHeader(ms, totalScanErrors);
                 actualStream = ms;
             }

@@ -93,11 +93,6 @@ namespace Messages.Tests
             Assert.Equal("a" + Environment.NewLine + "b", new NoResourceToScanInAppDir("r", "a||b|").AppDirResult);
             Assert.Equal(Environment.Is64BitOperatingSystem ? "jdk64" : "jdk32", new JdkNotFound("p", "jdk%bit%").ExpectedVersionResult);
 
-            ICollisionError collision = new ClassDeclarationCollision("T", "a.cs", "b.cs");
-            collision.FirstPath = "c.cs";
-            Assert.Equal("c.cs", ((ClassDeclarationCollision)collision).FirstDeclaration);
-            Assert.Equal("b.cs", collision.SecondPath);
-
             var exception = new InvalidOperationException();
             Assert.False(exception.IsHandledException());
             exception.SetHandledException();

@@ -79,6 +79,7 @@ namespace Messages.Tests
                 var fileTarget = DirectoryHelper.GetDirectoryContent(folder.Path + "/root.txt");
                 Assert.Equal(new System.IO.DirectoryInfo(folder.Path).Name, fileTarget.Name);
                 Assert.Equal(new[] { "root.txt" }, fileTarget.Files);
+                Assert.True(fileTarget.IsSingleFileContent());
 
                 Assert.True(DirectoryHelper.IsEmpty(folder.Path + "/empty"));
                 Assert.False(DirectoryHelper.IsEmpty(folder.Path));

@@ -30,6 +30,11 @@ namespace Messages.Tests
             ComponentVersion = "1.0",
         };
 
+        private sealed class UnknownIssue : IssueBase
+        {
+            public override IssueType IssueType => IssueType.Unknown;
+        }
+
         private static byte[] Trim((byte[] Data, long Length) packed) => packed.Data.Take((int)packed.Length).ToArray();
 
         [Fact]
@@ -37,10 +42,12 @@ namespace Messages.Tests
         {
             var projectId = Guid.NewGuid();
             var issues = new List<IssueBase> { Vulnerability(), Fingerprint() };
-            foreach (var source in new IEnumerable<IssueBase>[] { issues, issues.Select(x => x) })
+            var withUnknown = new List<IssueBase>(issues) { new UnknownIssue() };
+            foreach (var source in new IEnumerable<IssueBase>[] { issues, issues.Select(x => x), withUnknown, withUnknown.Select(x => x) })
             {
                 var (unpacked, unpackedProjectId) = Trim(source.PackIssues(projectId)).UnpackIssues();
                 Assert.Equal(projectId, unpackedProjectId);
+                Assert.Equal(2, unpacked.Count);
                 var vulnerability = Assert.IsType<IssueVulnerability>(unpacked[0]);
                 Assert.Equal("Xss", vulnerability.Type);
                 Assert.Equal("c.php", vulnerability.DataTrace.Last().File);
@@ -52,6 +59,7 @@ namespace Messages.Tests
             var (issue, id) = Trim(new IssueYaraMatch { RuleName = "r", PrimaryFile = "x.bin" }.PackIssue(projectId)).UnpackIssue();
             Assert.Equal(projectId, id);
             Assert.Equal("r", Assert.IsType<IssueYaraMatch>(issue).RuleName);
+            Assert.Equal((null, projectId), Trim(new UnknownIssue().PackIssue(projectId)).UnpackIssue());
         }
 
         [Fact]

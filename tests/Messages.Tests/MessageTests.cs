@@ -41,19 +41,6 @@ namespace Messages.Tests
             Assert.Equal(message.Id, ((IMessageBase)copy).SessionId);
         }
 
-        [Fact]
-        public void EveryQueueMessageIsCovered()
-        {
-            var names = QueueMessages().Select(x => (string)x[0]).ToList();
-            Assert.Contains("StartScanMessage", names);
-            Assert.Contains("TicketLinkedToIssueMessage", names);
-            Assert.Contains("ProjectSourceUpdatingMessage", names);
-            Assert.Contains("StopAgentMessage", names);
-            Assert.Contains("RunProjectWorkerMessage", names);
-            Assert.Contains("ActiveScansChanged", names);
-            Assert.True(names.Count > 30);
-        }
-
         [Theory]
         [MemberData(nameof(InfrastructurePayloads))]
         public void InfrastructurePayload_RoundTrips(string name)

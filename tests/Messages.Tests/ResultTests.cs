@@ -75,7 +75,9 @@ namespace Messages.Tests
                 ScanError.Create(typeof(JdkNotFound), new JdkNotFound("C:\\jdk", "1.8"), ScanResultId, "m", Stage.Precheck, WorkType.Scan, "p"),
             };
 
-            foreach (var source in new IEnumerable<ScanError>[] { errors, errors.Select(x => x) })
+            // An error of a type missing from SealedHeirs is left out, in the header's count too.
+            var unknown = new ScanError<ScanTimeout>(Guid.NewGuid(), null, ScanResultId, "OwnError", new ScanTimeout("b.cs"), "m", Stage.Scan, WorkType.Scan, "p", false, ErrorLevel.Error);
+            foreach (var source in new IEnumerable<ScanError>[] { errors, errors.Select(x => x), errors.Append(unknown).ToList() })
             {
                 var (data, length) = source.PackScanErrors(projectId, ScanResultId);
                 var (unpacked, unpackedProjectId, unpackedScanResultId) = data.Take((int)length).ToArray().UnpackScanErrorsWithForeignIds();
@@ -175,6 +177,7 @@ namespace Messages.Tests
             Assert.True(environment.Equals(same));
             Assert.Equal(environment.GetHashCode(), same.GetHashCode());
             Assert.False(environment.Equals(Make(java, new KeyValuePair<ScanAppType, byte[]>(ScanAppType.PHP, new byte[] { 5 }))));
+            Assert.True(environment.Equals(JsonConvert.DeserializeObject<ScanEnvironment>(JsonConvert.SerializeObject(environment))));
             same.YaraHash = new byte[] { 1 };
             Assert.False(environment.Equals(same));
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using MessagePack;
 using Messages.DataContracts.Issue.Rvp;
 using Newtonsoft.Json;
@@ -39,6 +40,7 @@ namespace Messages.Tests
             IRvpExpression a = new StringLiteral("a"), b = new IntLiteral(2);
             Assert.Equal(new BinaryOperation(BinaryOperationType.LogicalOr, a, b), new BinaryOperation(BinaryOperationType.LogicalOr, b, a));
             Assert.Equal(new BinaryOperation(BinaryOperationType.LogicalAnd, a, b), new BinaryOperation(BinaryOperationType.LogicalAnd, b, a));
+            Assert.Contains(new BinaryOperation(BinaryOperationType.LogicalOr, b, a), new HashSet<IRvpExpression> { new BinaryOperation(BinaryOperationType.LogicalOr, a, b) });
             Assert.NotEqual(new BinaryOperation(BinaryOperationType.Substract, a, b), new BinaryOperation(BinaryOperationType.Substract, b, a));
             Assert.NotEqual(new BinaryOperation(BinaryOperationType.LogicalOr, a, b), new BinaryOperation(BinaryOperationType.LogicalAnd, a, b));
             Assert.Equal(new IntLiteral(2), new IntLiteral(2));

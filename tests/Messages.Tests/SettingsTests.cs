@@ -78,6 +78,7 @@ namespace Messages.Tests
             Assert.Equal(new[] { "a" }, ScanSettingsHelper.OptimizeSkipFilesFolders(new[] { "a", "a/b" }));
             Assert.Equal(new[] { "a", "c" }, ScanSettingsHelper.OptimizeSkipFilesFolders(new[] { "a/b/", "c", "a/", "a/d", "c" }));
             Assert.Empty(ScanSettingsHelper.OptimizeSkipFilesFolders(null));
+            Assert.Equal(new[] { "a", "b/c" }, ScanSettingsHelper.OptimizeSkipFilesFolders(new[] { "", "a", "b/c" }));
         }
 
         [Fact]
@@ -114,6 +115,9 @@ namespace Messages.Tests
             second.ScanTarget = "c:\\a";
             first.SkipFilesFolders = null;
             second.SkipFilesFolders = new List<string>();
+            first.Site = "http://A";
+            second.Site = "http://a";
+            first.DisableInterpretCores = true;
             Assert.True(first.Equals(second));
             Assert.Equal(first.GetHashCode(), second.GetHashCode());
             second.Name = "N";

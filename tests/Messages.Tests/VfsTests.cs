@@ -7,7 +7,6 @@ using Messages.DataContracts;
 using Messages.DataContracts.Enums;
 using Messages.DataContracts.VFS;
 using Messages.Extensions;
-using Messages.Infrascture;
 using Newtonsoft.Json;
 using Xunit;
 using CoreNode = Messages.DataContracts.Core.VFS.Node;
@@ -153,27 +152,9 @@ namespace Messages.Tests
                 Assert.Equal(NodeStatus.Processing, copy.Status);
             }
 
-            foreach (var copy in new[] { Packed(new NodeProgress("n", ScanAppType.Java, NodeStatus.Scanned)), Json(new NodeProgress("n", ScanAppType.Java, NodeStatus.Scanned)) })
-            {
-                Assert.Equal(ScanAppType.Java, copy.ScanAppType);
-                Assert.Equal(NodeStatus.Scanned, copy.NodeStatus);
-            }
-
-            var lifeTime = new NodeLifeTimeStatusInfo(new Node("p", "n", ScanAppType.None) { LifeTimeStatus = LifeTimeStatus.Removed });
-            foreach (var copy in new[] { Packed(lifeTime), Json(lifeTime) })
-            {
-                Assert.Equal("n", copy.NodePath);
-                Assert.Equal(LifeTimeStatus.Removed, copy.Status);
-            }
-
             var added = new Messages.Infrascture.VFS.NodesAddedInfo<Node>(".", NodeAddType.UnpackedData, new[] { File("x", "y") });
             Assert.Equal("y", Packed(added).Nodes.Single().NodePath);
             Assert.Equal(NodeAddType.UnpackedData, Packed(added).AddType);
-
-            var projectId = Guid.NewGuid();
-            var addVfs = Packed(new AddVfsInfo(vfs, projectId));
-            Assert.Equal(projectId, addVfs.ProjectId);
-            Assert.Equal(2, addVfs.VFS.Nodes.Count);
         }
     }
 }

@@ -2,6 +2,9 @@ using System.Reflection.Emit;
 
 namespace AI.Reflection
 {
+    /// <summary>
+    /// Extension methods on ILGenerator.
+    /// </summary>
     public static class ILGeneratorExtensions
     {
         /// <summary>

@@ -24,11 +24,12 @@ namespace Messages.DataContracts.Issue.Rvp
             this.Argument2 = argument2;
 
             // The hash is computed once at construction, which is sound only while the arguments
-            // never change afterwards.
-            this.hashCode = new HashCode(100_853)
-                .Add((int) operation)
-                .Add(argument1)
-                .Add(argument2);
+            // never change afterwards. For LogicalOr and LogicalAnd the argument hashes are summed,
+            // so their order does not count, as in Equals.
+            var hash = new HashCode(100_853).Add((int) operation);
+            this.hashCode = operation == BinaryOperationType.LogicalOr || operation == BinaryOperationType.LogicalAnd
+                ? hash.Add(unchecked((argument1?.GetHashCode() ?? 0) + (argument2?.GetHashCode() ?? 0)))
+                : hash.Add(argument1).Add(argument2);
         }
 
         [Key("Operation")]

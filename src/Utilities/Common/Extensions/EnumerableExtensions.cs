@@ -3,6 +3,9 @@ using System.Linq;
 
 namespace Utilities.Common.Extensions
 {
+    /// <summary>
+    /// Extension methods on sequences and read-only dictionaries.
+    /// </summary>
     public static class EnumerableExtensions
     {
         public static IEnumerable<T> OrEmpty<T>(this IEnumerable<T> source) => source ?? Enumerable.Empty<T>();

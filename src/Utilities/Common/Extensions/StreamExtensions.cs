@@ -2,6 +2,9 @@ using System.IO;
 
 namespace Utilities.Common.Extensions
 {
+    /// <summary>
+    /// Extension methods on memory streams.
+    /// </summary>
     public static class StreamExtensions
     {
         /// <summary>

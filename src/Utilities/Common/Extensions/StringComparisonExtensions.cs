@@ -2,6 +2,9 @@ using System;
 
 namespace Utilities.Common.Extensions
 {
+    /// <summary>
+    /// Extension methods on StringComparison.
+    /// </summary>
     public static class StringComparisonExtensions
     {
         /// <summary>
