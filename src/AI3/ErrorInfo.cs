@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection.Emit;
@@ -34,7 +35,7 @@ namespace Messages.AI3
             SealedHeirs = Messages.Errors.ErrorBase.SealedHeirs.ToDictionary(x => x.Key, x => thisType.MakeGenericType(x.Value));
             // Lookup ignores case, so error type names differing only in case share one cached
             // constructor.
-            _errorInfoCtors = new Dictionary<string, Func<string, object, string, bool, string, ErrorLevel, ErrorInfo>>(StringComparer.OrdinalIgnoreCase);
+            _errorInfoCtors = new ConcurrentDictionary<string, Func<string, object, string, bool, string, ErrorLevel, ErrorInfo>>(StringComparer.OrdinalIgnoreCase);
         }
 
         public static IReadOnlyDictionary<string, Type> SealedHeirs { get; }
@@ -48,8 +49,8 @@ namespace Messages.AI3
             if (SealedHeirs.TryGetValue(errorType.Name, out var errorInfoType))
             {
 
-                // This read is outside the lock, while Add below runs under it, so reads and
-                // writes to the dictionary are not fully serialized.
+                // This read is outside the lock; the concurrent dictionary keeps it safe while Add
+                // below runs under it.
                 if (!_errorInfoCtors.TryGetValue(errorType.Name, out var ctor))
                 {
                     // Binds the generic constructor whose second parameter is the concrete error

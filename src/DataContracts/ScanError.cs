@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Collections.Immutable;
 using System.Diagnostics.CodeAnalysis;
@@ -38,7 +39,7 @@ namespace Messages.DataContracts
             // keys are the same names that Create looks up.
             SealedHeirs = ErrorBase.SealedHeirs.ToDictionary(x => x.Key, x => thisType.MakeGenericType(x.Value));
 
-            _scanErrorCtors = new Dictionary<string, Func<Guid, byte[], Guid, string, ErrorBase, string, Stage, WorkType, string, bool, ErrorLevel, ScanError>>();
+            _scanErrorCtors = new ConcurrentDictionary<string, Func<Guid, byte[], Guid, string, ErrorBase, string, Stage, WorkType, string, bool, ErrorLevel, ScanError>>();
             _locker = new object();
         }
 
@@ -93,8 +94,9 @@ namespace Messages.DataContracts
                 throw new ArgumentException("Not supported error argument.", nameof(error));
             }
 
-            // Reads happen outside the lock while writes happen inside it. Two threads may both
-            // build a delegate for a new type, but only the first one is stored.
+            // Reads happen outside the lock, which the concurrent dictionary allows, while writes
+            // happen inside it. Two threads may both build a delegate for a new type, but only the
+            // first one is stored.
             if (!_scanErrorCtors.TryGetValue(
                 errorType.Name,
                 out Func<Guid, byte[], Guid, string, ErrorBase, string, Stage, WorkType, string, bool, ErrorLevel, ScanError> scanErrorFactory))
@@ -408,7 +410,7 @@ namespace Messages.DataContracts
 
         /// <summary>
         /// Explicit implementation, so only callers using IEquatable&lt;ScanError&gt; reach it.
-        /// Object.Equals is not overridden. Error.Equals throws if this Error is null.
+        /// Object.Equals is not overridden. Two null errors are equal.
         /// </summary>
         bool IEquatable<ScanError>.Equals(ScanError other)
         {
@@ -420,7 +422,7 @@ namespace Messages.DataContracts
                 && Level == rhs.Level
                 && string.Equals(ErrorType, rhs.ErrorType, StringComparison.Ordinal)
                 && string.Equals(Message, rhs.Message, StringComparison.Ordinal)
-                && Error.Equals(rhs.Error);
+                && (Error == null ? rhs.Error == null : Error.Equals(rhs.Error));
         }
     }
 }

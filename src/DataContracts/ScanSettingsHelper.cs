@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -21,7 +22,7 @@ namespace Messages.DataContracts
                 // An empty entry would be a prefix of every path, so it is left out.
                 .Where(x => x.Length != 0)
                 .Distinct()
-                .OrderBy(x => x)
+                .OrderBy(x => x, StringComparer.OrdinalIgnoreCase)
                 .ToList();
 
             // Clear 'hierarchy' duplicates.
@@ -29,12 +30,21 @@ namespace Messages.DataContracts
             {
                 var current = divided[i];
                 var nextIndex = i + 1;
-                // The check is a plain case-insensitive prefix test, so "a" also removes "ab"
-                // while "a" is kept. It only compares adjacent entries in sorted order.
+                // The entries that start with the current one follow it in this order. Of those,
+                // only the same path and the paths under it, after a slash, are removed, so "a"
+                // removes "a/b" but keeps "ab".
                 while (nextIndex < divided.Count &&
                        divided[nextIndex].OrdinalIgnoreCaseStartsWith(current))
                 {
-                    divided.RemoveAt(nextIndex);
+                    var next = divided[nextIndex];
+                    if (next.Length == current.Length || next[current.Length] == '/' || next[current.Length] == '\\')
+                    {
+                        divided.RemoveAt(nextIndex);
+                    }
+                    else
+                    {
+                        nextIndex++;
+                    }
                 }
             }
 

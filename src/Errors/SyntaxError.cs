@@ -14,9 +14,10 @@ namespace Messages.Errors
     public sealed class SyntaxError : ErrorBase, System.IEquatable<ErrorBase>
     {
         /// <summary>
-        /// The deserialization constructor takes only a start point. It reuses line and column as
-        /// the end, so a payload without an end position yields a zero-width span, for example line
-        /// 3, column 5 to line 3, column 5.
+        /// The deserialization constructor takes only a start point and reuses line and column as
+        /// the end; the serializers then set EndLine and EndColumn from the payload, so a JSON
+        /// payload without an end position yields a zero-width span, for example line 3, column 5
+        /// to line 3, column 5.
         /// </summary>
         [JsonConstructor]
         [SerializationConstructor]
@@ -94,16 +95,16 @@ namespace Messages.Errors
         public string Message { get; }
 
         /// <summary>
-        /// Gets the exclusive end line of this location.
+        /// Gets or sets the exclusive end line of this location.
         /// </summary>
         [Key(6)]
-        public int EndLine { get; }
+        public int EndLine { get; set; }
 
         /// <summary>
-        /// Gets the exclusive end column of this location.
+        /// Gets or sets the exclusive end column of this location.
         /// </summary>
         [Key(7)]
-        public int EndColumn { get; }
+        public int EndColumn { get; set; }
 
         /// <summary>
         /// Gets a value indicating whether this instance has content

@@ -117,9 +117,14 @@ namespace Messages.Extensions
                     if (matchedCount < count * 0.2f)
                     {
                         matchedCount = 0;
+                        // The deep search walks the first phase's files again, so the scores start over.
+                        foreach (var raitingConfig in KnownFileExtensionsSet)
+                        {
+                            dict[raitingConfig.Key] = 0;
+                        }
 
                         using (var fileExtensions = FileSystemWalker
-                            .EnumerateEntries((string)inputPath, depthLimit: -1)
+                            .EnumerateEntries((string)inputPath, depthLimit: -1, cancellationToken: cancellationToken)
                             .Select(x => x.AsPath()).Where(x => !x.EndsWithTrailingSlash())
                             .Select(x => x.GetExtension().ToLower())
                             .GetEnumerator())

@@ -83,6 +83,10 @@ namespace Messages.Tests
             var collision = new ClassDeclarationCollision("T", "a.cs", "b.cs");
             Assert.True(ValueEquals(collision, MessagePackSerializer.Deserialize<ClassDeclarationCollision>(MessagePackSerializer.Serialize(collision))));
             Assert.True(ValueEquals(collision, JsonConvert.DeserializeObject<ClassDeclarationCollision>(JsonConvert.SerializeObject(collision))));
+
+            var syntax = new SyntaxError("a.cs", 1, 2, 3, 4, "x", "y", "m");
+            Assert.True(ValueEquals(syntax, MessagePackSerializer.Deserialize<SyntaxError>(MessagePackSerializer.Serialize(syntax))));
+            Assert.True(ValueEquals(syntax, JsonConvert.DeserializeObject<SyntaxError>(JsonConvert.SerializeObject(syntax))));
         }
 
         [Fact]

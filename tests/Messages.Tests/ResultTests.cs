@@ -4,6 +4,7 @@ using System.Linq;
 using MessagePack;
 using Messages.AI3;
 using Messages.DataContracts;
+using Messages.DataContracts.Common;
 using Messages.DataContracts.Enums;
 using Messages.Errors;
 using Messages.Extensions;
@@ -18,6 +19,17 @@ namespace Messages.Tests
     public class ResultTests
     {
         private static readonly Guid ScanResultId = Guid.NewGuid();
+
+        private sealed class Named : DeltaBase
+        {
+            private string _name;
+
+            public string Name
+            {
+                get => _name;
+                set => TrackExchangeValue(ref _name, value);
+            }
+        }
 
         private static ScanError Timeout(string file, string message = "m") =>
             ScanError.Create(typeof(ScanTimeout), new ScanTimeout(file), ScanResultId, message, Stage.Scan, WorkType.Scan, "p");
@@ -156,6 +168,11 @@ namespace Messages.Tests
             new DeltaItem(Guid.NewGuid(), default(DeltaType), "{\"TotalFileCount\":7}").PopulateData(target);
             Assert.Equal(7, target.TotalFileCount);
             Assert.Equal(DeltaEventType.Scan, new DeltaItem(Guid.Empty, default(DeltaType), "{}").EventType);
+
+            var named = new Named { Name = "n" };
+            named.EnableTracker();
+            named.Name = null;
+            Assert.Equal("{\"Name\":null}", named.GetDelta(true));
         }
 
         [Fact]

@@ -79,6 +79,7 @@ namespace Messages.Tests
             Assert.Equal(new[] { "a", "c" }, ScanSettingsHelper.OptimizeSkipFilesFolders(new[] { "a/b/", "c", "a/", "a/d", "c" }));
             Assert.Empty(ScanSettingsHelper.OptimizeSkipFilesFolders(null));
             Assert.Equal(new[] { "a", "b/c" }, ScanSettingsHelper.OptimizeSkipFilesFolders(new[] { "", "a", "b/c" }));
+            Assert.Equal(new[] { "a", "a.x", "ab" }, ScanSettingsHelper.OptimizeSkipFilesFolders(new[] { "ab/c", "a.x", "a", "ab", "a\\b", "a/b" }));
         }
 
         [Fact]

@@ -34,7 +34,7 @@ namespace Messages.Tests
             var (vfs, root, file) = Tree();
             Assert.Same(root, vfs.RootNode);
             Assert.Same(file, vfs[@"C:\p\a.java"]);
-            Assert.Null(vfs[@"C:\P\A.JAVA"]);
+            Assert.Same(file, vfs[@"C:\P\A.JAVA"]);
             Assert.Same(file, vfs.RelativeNodes[@".\A.JAVA"]);
             Assert.Same(root, vfs.GetParent(file));
             Assert.Null(vfs.GetParent(root));

@@ -142,7 +142,8 @@ namespace Messages.DataContracts.Common
                 }
                 else
                 {
-                    result[pair.Key] = JToken.FromObject(pair.Value);
+                    // A property set to null is written as a JSON null.
+                    result[pair.Key] = pair.Value == null ? JValue.CreateNull() : JToken.FromObject(pair.Value);
                 }
             }
 

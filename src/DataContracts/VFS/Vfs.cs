@@ -50,7 +50,7 @@ public sealed class Vfs
     }
 
     public Vfs(Guid scanResultId, string rootNodePath, IEnumerable<Node> nodes) 
-        : this(Guid.NewGuid(), scanResultId, rootNodePath, nodes.ToDictionary(x => x.PhysicalPath, x => x))
+        : this(Guid.NewGuid(), scanResultId, rootNodePath, nodes.ToDictionary(x => x.PhysicalPath, x => x, StringComparer.OrdinalIgnoreCase))
     {
     }
     
