@@ -8,8 +8,8 @@ using Utilities.Common.Extensions;
 namespace Messages.Errors
 {
     /// <summary>
-    /// There is no MessagePackObject attribute here, so the Key and SerializationConstructor
-    /// attributes below do not by themselves make it MessagePack-serializable.
+    /// There is no MessagePackObject attribute here; the one on ErrorBase is inherited, so the Key
+    /// and SerializationConstructor attributes below make it MessagePack-serializable.
     /// </summary>
     [SuppressMessage( "SonarLint.CodeSmell", "S4039:Interface methods should be callable by derived types", Justification = "Generated" )]
     [SuppressMessage( "Minor Bug", "S4035:Classes implementing \"IEquatable<T>\" should be sealed", Justification = "Generated" )]
