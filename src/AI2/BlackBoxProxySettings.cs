@@ -41,7 +41,7 @@ namespace Messages.AI2
         {
             // The hash covers the same seven fields as Equals, with strings compared by ordinal
             // rules.
-            return (int)new HashCode((int) 0x758B2207).Add(Host, StringComparer.Ordinal).Add(IsEnabled).Add(Port).Add((int)Type).Add(Username, StringComparer.Ordinal).Add(Password, StringComparer.Ordinal).Add(CredentialsId);
+            return (int)new HashCode(0x758B2207).Add(Host, StringComparer.Ordinal).Add(IsEnabled).Add(Port).Add((int)Type).Add(Username, StringComparer.Ordinal).Add(Password, StringComparer.Ordinal).Add(CredentialsId);
         }
 
         public bool Equals(BlackBoxProxySettings other)

@@ -90,7 +90,7 @@ namespace Messages.AI2
 
         public override int GetHashCode()
         {
-            return (int)new HashCode((int) 0x26C9DFE4)
+            return (int)new HashCode(0x26C9DFE4)
                .Add(LanguageId, StringComparer.Ordinal)
                .Add(ReportMailSenderParameters)
                .Add(ProxyCredentals);

@@ -28,7 +28,7 @@ namespace Messages.AI2
 
         public override int GetHashCode()
         {
-            return (int)new HashCode((int) 0x5C080C0D).Add(User, StringComparer.Ordinal).Add(Password, StringComparer.Ordinal);
+            return (int)new HashCode(0x5C080C0D).Add(User, StringComparer.Ordinal).Add(Password, StringComparer.Ordinal);
         }
     }
 }

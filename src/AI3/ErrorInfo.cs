@@ -227,7 +227,7 @@ namespace Messages.AI3
                 && Level == otherInfoT.Level
                 && string.Equals(ErrorType, otherInfoT.ErrorType, StringComparison.Ordinal)
                 && string.Equals(Message, otherInfoT.Message, StringComparison.Ordinal)
-                && ((IEquatable<ErrorBase>)Error).Equals(otherInfoT.Error);
+                && Error.Equals(otherInfoT.Error);
         }
     }
 }

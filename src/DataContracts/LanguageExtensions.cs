@@ -350,7 +350,7 @@ namespace Messages.DataContracts
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         public static bool HasNonTaintMainLanguage(this ScanAppType type)
         {
-            return unchecked((ushort)type == 0
+            return unchecked(type == 0
                              || (type & ScanAppType.Java) == ScanAppType.Java
                              || (type & ScanAppType.CSharp) == ScanAppType.CSharp
                              || (type & ScanAppType.PHP) == ScanAppType.PHP

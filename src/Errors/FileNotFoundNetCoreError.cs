@@ -36,7 +36,7 @@ namespace Messages.Errors
         /// stored messages. MessagePack uses key 0 instead.
         /// </summary>
         [JsonProperty( "Filename" )]
-        [Key( (int)0 )]
+        [Key( 0 )]
         public string FileName { get; set; }
 
         [JsonIgnore]

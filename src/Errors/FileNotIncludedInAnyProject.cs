@@ -35,7 +35,7 @@ namespace Messages.Errors
         /// Stored JSON uses "Filename"; changing the name or key 0 breaks reading older messages.
         /// </summary>
         [JsonProperty( "Filename" )]
-        [Key( (int)0 )]
+        [Key( 0 )]
         public string FileName { get; set; }
 
         [JsonIgnore]

@@ -35,7 +35,7 @@ namespace Messages.Errors
         /// There is no JsonProperty, so JSON uses the property name "Parameters". MessagePack uses
         /// key 0.
         /// </summary>
-        [Key( (int)0 )]
+        [Key( 0 )]
         public string Parameters { get; }
 
         [JsonIgnore]

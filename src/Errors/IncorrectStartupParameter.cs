@@ -34,7 +34,7 @@ namespace Messages.Errors
         /// <summary>
         /// JSON uses the property name "Parameter" as it stands; MessagePack uses key 0.
         /// </summary>
-        [Key( (int)0 )]
+        [Key( 0 )]
         public string Parameter { get; }
 
         [JsonIgnore]

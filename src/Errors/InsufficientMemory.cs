@@ -34,7 +34,7 @@ namespace Messages.Errors
         /// The JSON name "Filename" and MessagePack key 0 are part of the stored format.
         /// </summary>
         [JsonProperty( "Filename" )]
-        [Key( (int)0 )]
+        [Key( 0 )]
         public string FileName { get; set; }
 
         [JsonIgnore]

@@ -35,10 +35,10 @@ namespace Messages.Errors
         /// <summary>
         /// The key order 0 then 1 defines the MessagePack array layout and must not change.
         /// </summary>
-        [Key( (int)0 )]
+        [Key( 0 )]
         public string RequestedVersion { get; }
 
-        [Key( (int)1 )]
+        [Key( 1 )]
         public string VersionUsedInstead { get; }
 
         [JsonIgnore]

@@ -38,19 +38,19 @@ namespace Messages.Errors
         /// The JSON names are lower-case while MessagePack uses keys 0 to 3; both are wire format.
         /// </summary>
         [JsonProperty( "version" )]
-        [Key( (int)0 )]
+        [Key( 0 )]
         public string Version { get; }
 
         [JsonProperty( "architecture" )]
-        [Key( (int)1 )]
+        [Key( 1 )]
         public string Architecture { get; }
 
         [JsonProperty( "name" )]
-        [Key( (int)2 )]
+        [Key( 2 )]
         public string Name { get; }
 
         [JsonProperty( "expected" )]
-        [Key( (int)3 )]
+        [Key( 3 )]
         public string Expected { get; }
 
         /// <summary>

@@ -36,11 +36,11 @@ namespace Messages.Errors
         /// The path is compared ignoring case, while the version below is compared with case.
         /// </summary>
         [JsonProperty( "expectedPath" )]
-        [Key( (int)0 )]
+        [Key( 0 )]
         public string ExpectedPath { get; }
 
         [JsonProperty( "expectedVersion" )]
-        [Key( (int)1 )]
+        [Key( 1 )]
         public string ExpectedVersion { get; }
 
         /// <summary>

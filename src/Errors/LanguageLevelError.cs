@@ -36,10 +36,10 @@ namespace Messages.Errors
         /// There is no JsonProperty, so JSON uses the property names; MessagePack uses keys 0 and
         /// 1.
         /// </summary>
-        [Key( (int)0 )]
+        [Key( 0 )]
         public string File { get; set; }
 
-        [Key( (int)1 )]
+        [Key( 1 )]
         public string UnsupportedLanguageLevel { get; }
 
         [JsonIgnore]

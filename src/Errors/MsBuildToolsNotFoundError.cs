@@ -31,7 +31,7 @@ namespace Messages.Errors
         }
 
         [JsonProperty( "Version" )]
-        [Key( (int)0 )]
+        [Key( 0 )]
         public string Version { get; }
 
         [JsonIgnore]

@@ -36,11 +36,11 @@ namespace Messages.Errors
         /// format.
         /// </summary>
         [JsonProperty( "resourceToScan" )]
-        [Key( (int)0 )]
+        [Key( 0 )]
         public string ResourceToScan { get; set; }
 
         [JsonProperty( "appDir" )]
-        [Key( (int)1 )]
+        [Key( 1 )]
         public string AppDir { get; set; }
 
         /// <summary>

@@ -34,10 +34,10 @@ namespace Messages.Errors
         /// <summary>
         /// JSON uses the property names; MessagePack uses keys 0 and 1.
         /// </summary>
-        [Key( (int)0 )]
+        [Key( 0 )]
         public string ProjectName { get; }
 
-        [Key( (int)1 )]
+        [Key( 1 )]
         public string Schema { get; }
 
         [JsonIgnore]

@@ -36,11 +36,11 @@ namespace Messages.Errors
         /// The JSON name is lower-case and the MessagePack key is 0.
         /// </summary>
         [JsonProperty( "name" )]
-        [Key( (int)0 )]
+        [Key( 0 )]
         public string Name { get; }
 
         [JsonProperty( "version" )]
-        [Key( (int)1 )]
+        [Key( 1 )]
         public string Version { get; }
 
         [JsonIgnore]

@@ -35,11 +35,11 @@ namespace Messages.Errors
         /// The JSON name is lower-case and the MessagePack key is 0.
         /// </summary>
         [JsonProperty( "package" )]
-        [Key( (int)0 )]
+        [Key( 0 )]
         public string Package { get; }
 
         [JsonProperty( "type" )]
-        [Key( (int)1 )]
+        [Key( 1 )]
         public string Type { get; }
 
         [JsonIgnore]

@@ -33,7 +33,7 @@ namespace Messages.Errors
         /// The JSON name "prefix" and MessagePack key 0 are stored format.
         /// </summary>
         [JsonProperty( "prefix" )]
-        [Key( (int)0 )]
+        [Key( 0 )]
         public string Prefix { get; }
 
         [JsonIgnore]

@@ -81,7 +81,7 @@ namespace Messages.Extensions
         public static bool IsIncludeInScan(this Node node)
         {
             // The node must be flagged for scanning and have at least one ScanByCores flag set.
-            return node.IncludeInScan && (ushort) node.ScanByCores != 0;
+            return node.IncludeInScan && node.ScanByCores != 0;
         }
     }
 }

@@ -15,7 +15,7 @@ namespace Utilities.Common.Json.Converters
         public override bool CanConvert(Type objectType) => objectType == typeof(T);
 
         public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer) =>
-            reader.TokenType == JsonToken.Null ? null : (object)Create(objectType, JObject.Load(reader));
+            reader.TokenType == JsonToken.Null ? null : Create(objectType, JObject.Load(reader));
 
         public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer) =>
             throw new NotSupportedException();
