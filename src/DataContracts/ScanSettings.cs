@@ -451,19 +451,19 @@ namespace Messages.DataContracts
         public override int GetHashCode()
         {
             // A null header list leaves the hash unchanged.
-            HashCode AddHeadersHashCode(HashCode taretHashCode, List<string[]> headers)
+            HashCode AddHeadersHashCode(HashCode targetHashCode, List<string[]> headers)
             {
                 if (headers is null)
                 {
-                    return taretHashCode;
+                    return targetHashCode;
                 }
 
                 for (var i = 0; i < headers.Count; i++)
                 {
-                    taretHashCode = taretHashCode.AddEnumerable(CustomHeaders[i], StringComparer.Ordinal);
+                    targetHashCode = targetHashCode.AddEnumerable(headers[i], StringComparer.Ordinal);
                 }
 
-                return taretHashCode;
+                return targetHashCode;
             }
 
             // The seed is a fixed starting value; each Add returns a new HashCode that has to be
@@ -541,43 +541,43 @@ namespace Messages.DataContracts
         /// </summary>
         public bool Equals(IScanSettings other)
         {
-            // In this helper, eq means a difference has been found, and the result is its
+            // In this helper, differs is set once a difference is found, and the result is its
             // negation. Two null lists are equal; a null list and a non-null list, or lists of
             // different length, are unequal.
             bool HeadersEquals(List<string[]> source, List<string[]> target)
             {
-                var eq = source is null && !(target is null)
-                         || !(source is null) && target is null
-                         || !(source is null) && !(target is null) && source.Count != target.Count;
+                var differs = source is null && !(target is null)
+                              || !(source is null) && target is null
+                              || !(source is null) && !(target is null) && source.Count != target.Count;
 
                 // Returns early when the lists already differ, or when both are null and so equal.
-                if (eq || source is null) { return !eq; }
-                for (var i = 0; i < source.Count && !eq; i++)
+                if (differs || source is null) { return !differs; }
+                for (var i = 0; i < source.Count && !differs; i++)
                 {
                     var firstEntry = source[i];
                     var secondEntry = target[i];
                     // Entries are compared by position: both null is equal, one null or a
                     // different length is a difference.
-                    eq = firstEntry is null && !(secondEntry is null)
-                         || !(firstEntry is null) && secondEntry is null
-                         || !(firstEntry is null) && !(secondEntry is null) && firstEntry.Length != secondEntry.Length;
+                    differs = firstEntry is null && !(secondEntry is null)
+                              || !(firstEntry is null) && secondEntry is null
+                              || !(firstEntry is null) && !(secondEntry is null) && firstEntry.Length != secondEntry.Length;
                     // A difference found here ends the loop through its condition; an entry that
                     // is null on both sides is skipped.
-                    if (eq || firstEntry is null)
+                    if (differs || firstEntry is null)
                     {
                         continue;
                     }
 
-                    for (var j = 0; j < firstEntry.Length && !eq; j++)
+                    for (var j = 0; j < firstEntry.Length && !differs; j++)
                     {
                         // Header values are compared case-sensitively and in order, so the same
                         // headers in another order are unequal.
-                        eq = !firstEntry[j].OrdinalEquals(secondEntry[j]);
+                        differs = !firstEntry[j].OrdinalEquals(secondEntry[j]);
                     }
 
                 }
 
-                return !eq;
+                return !differs;
             }
 
             // Path-like members (RootFolder, ScanTarget, ActualScanTarget, Site,

@@ -144,9 +144,9 @@ namespace Messages.Extensions
                 return (issue, guid);
             // The issue type is read first to choose the concrete type before the whole issue map
             // is deserialized.
-            var propertyOffset = MessagePackBinaryEx.GetPropertyOffset(data, nameof(IssueBase.IssueType), offset, out var tempData);
+            var propertyOffset = MessagePackBinaryEx.GetPropertyOffset(data, nameof(IssueBase.IssueType), offset, out _);
             var issueTypeValue =
-                (IssueTypeData) MessagePackBinary.ReadInt32(data, propertyOffset, out readSize);
+                (IssueTypeData) MessagePackBinary.ReadInt32(data, propertyOffset, out _);
             if (IssueBase.SealedHeirs.TryGetValue(issueTypeValue, out var issueType))
             {
                 // ReadNextBlock gives the byte length of the whole issue map starting at offset.
@@ -159,28 +159,28 @@ namespace Messages.Extensions
         }
 
         /// <summary>
-        /// length is the element count from the array header. Elements whose type is not in
-        /// SealedHeirs are stepped over, so the result can be shorter than length.
+        /// count is the element count from the array header. Elements whose type is not in
+        /// SealedHeirs are stepped over, so the result can be shorter than count.
         /// </summary>
-        private static List<IssueBase> ReadIssues(byte[] data, int length, int offset)
+        private static List<IssueBase> ReadIssues(byte[] data, int count, int offset)
         {
             var issues = new List<IssueBase>();
-            for (var i = 0; i < length; i++)
+            for (var i = 0; i < count; i++)
             {
                 var propertyOffset =
-                    MessagePackBinaryEx.GetPropertyOffset(data, nameof(IssueBase.IssueType), offset, out var tempData);
+                    MessagePackBinaryEx.GetPropertyOffset(data, nameof(IssueBase.IssueType), offset, out _);
                 var issueTypeValue =
-                    (IssueTypeData) MessagePackBinary.ReadInt32(data, propertyOffset, out var readSize);
+                    (IssueTypeData) MessagePackBinary.ReadInt32(data, propertyOffset, out _);
                 if (IssueBase.SealedHeirs
                              .TryGetValue(issueTypeValue, out var issueType))
                 {
-                    var length1 = MessagePackBinary.ReadNextBlock(data, offset);
-                    var segment = new ArraySegment<byte>(data, offset, length1);
+                    var length = MessagePackBinary.ReadNextBlock(data, offset);
+                    var segment = new ArraySegment<byte>(data, offset, length);
                     var issue = (IssueBase) MessagePackSerializer.NonGeneric.Deserialize(issueType, segment);
                     issues.Add(issue);
                     // offset must move past every element, read or skipped, or the next read
                     // starts inside the previous map.
-                    offset += length1;
+                    offset += length;
                 }
                 else
                 {

@@ -68,9 +68,9 @@ namespace Messages.JsonConverters
                 return;
             }
 
-            var description = (IssueBaseMetadata)value;
+            var metadata = (IssueBaseMetadata)value;
 
-            switch (description.IssueType)
+            switch (metadata.IssueType)
             {
                 case IssueType.Vulnerability:
                 case IssueType.Weakness:
@@ -92,7 +92,7 @@ namespace Messages.JsonConverters
                             SpecifiedSubclassConversion));
                     break;
                 default:
-                    throw new Exception($"Can't find converter for \"{description.IssueType}\" metadata.");
+                    throw new Exception($"Can't find converter for \"{metadata.IssueType}\" metadata.");
             }
         }
     }

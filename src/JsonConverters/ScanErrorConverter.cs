@@ -13,9 +13,9 @@ namespace Messages.JsonConverters
             // The "ErrorType" value is looked up in ScanError.SealedHeirs to find the concrete
             // type.
             var errorType = jsonObject["ErrorType"].ToString();
-            ScanError.SealedHeirs.TryGetValue(errorType, out var scunSealedType);
+            ScanError.SealedHeirs.TryGetValue(errorType, out var sealedType);
             // An unknown ErrorType leaves the type null, so ToObject fails here.
-            return (ScanError)jsonObject.ToObject(scunSealedType);
+            return (ScanError)jsonObject.ToObject(sealedType);
         }
     }
 }

@@ -44,8 +44,8 @@ namespace Messages.Formatters
 
             // Skips the array header and the element at index 0 to reach the issue type, which
             // must therefore be the element at index 1 of the object's array layout.
-            MessagePackBinary.ReadArrayHeader(bytes, startOffset, out var header_len);
-            startOffset += header_len;
+            MessagePackBinary.ReadArrayHeader(bytes, startOffset, out var headerSize);
+            startOffset += headerSize;
 
             startOffset += MessagePackBinary.ReadNext(bytes, startOffset);
             // This read only peeks; the chosen formatter below starts again from the original

@@ -20,14 +20,14 @@ namespace Messages.Formatters
         static IssueMetadataFormatter()
         {
             // One IssueMetadata formatter serves every non-Fingerprint type.
-            var descriptionFormatter = DynamicObjectResolver.Instance.GetFormatter<IssueMetadata>();
+            var metadataFormatter = DynamicObjectResolver.Instance.GetFormatter<IssueMetadata>();
             _formatters = new Dictionary<IssueType, IMessagePackFormatter>
             {
-                { IssueType.Vulnerability, descriptionFormatter },
-                { IssueType.Weakness, descriptionFormatter },
-                { IssueType.Configuration, descriptionFormatter },
-                { IssueType.BlackBox, descriptionFormatter },
-                { IssueType.YaraMatch, descriptionFormatter },
+                { IssueType.Vulnerability, metadataFormatter },
+                { IssueType.Weakness, metadataFormatter },
+                { IssueType.Configuration, metadataFormatter },
+                { IssueType.BlackBox, metadataFormatter },
+                { IssueType.YaraMatch, metadataFormatter },
                 { IssueType.Fingerprint, DynamicObjectResolver.Instance.GetFormatter<IssueFingerprintMetadata>() }
             };
         }
@@ -44,8 +44,8 @@ namespace Messages.Formatters
 
             // The issue type is expected at array index 1; the header and index 0 are skipped to
             // reach it.
-            MessagePackBinary.ReadArrayHeader(bytes, startOffset, out var header_len);
-            startOffset += header_len;
+            MessagePackBinary.ReadArrayHeader(bytes, startOffset, out var headerSize);
+            startOffset += headerSize;
 
             startOffset += MessagePackBinary.ReadNext(bytes, startOffset);
             // Only a peek; deserialization below restarts at the original offset so readSize

@@ -26,11 +26,11 @@ namespace Messages.DataContracts.Issue.Rvp
         {
             // Only the first property is read; any further properties in the wrapper object are
             // ignored.
-            var enumerator = jObject.First<KeyValuePair<string, JToken>>();
-            var className = enumerator.Key;
-            var jToken = enumerator.Value;
+            var firstProperty = jObject.First<KeyValuePair<string, JToken>>();
+            var className = firstProperty.Key;
+            var jToken = firstProperty.Value;
 
-            IRvpExpression Argument1, Argument2;
+            IRvpExpression argument1, argument2;
 
             switch (className)
             {
@@ -38,9 +38,9 @@ namespace Messages.DataContracts.Issue.Rvp
                     // Enums travel as their names, matching WriteJson, so Enum.Parse throws on an
                     // unknown or renamed member.
                     var op = (BinaryOperationType)Enum.Parse(typeof(BinaryOperationType), jToken["Operation"].ToString());
-                    Argument1 = ProcessJObject((JObject)jToken["Argument1"]);
-                    Argument2 = ProcessJObject((JObject)jToken["Argument2"]);
-                    return new BinaryOperation(op, Argument1, Argument2);
+                    argument1 = ProcessJObject((JObject)jToken["Argument1"]);
+                    argument2 = ProcessJObject((JObject)jToken["Argument2"]);
+                    return new BinaryOperation(op, argument1, argument2);
                 case nameof(IntLiteral):
                     return new IntLiteral(jToken["Value"].ToObject<int>());
                 case nameof(FloatingPointLiteral):
@@ -54,15 +54,15 @@ namespace Messages.DataContracts.Issue.Rvp
                 case nameof(NullaryOperation):
                     return new NullaryOperation((NullaryOperationType)Enum.Parse(typeof(NullaryOperationType), jToken["Operation"].ToString()));
                 case nameof(TernaryOperation):
-                    var tOp = (TernaryOperationType)Enum.Parse(typeof(TernaryOperationType), jToken["Operation"].ToString());
-                    Argument1 = ProcessJObject((JObject)jToken["Argument1"]);
-                    Argument2 = ProcessJObject((JObject)jToken["Argument2"]);
-                    var Argument3 = ProcessJObject((JObject)jToken["Argument3"]);
-                    return new TernaryOperation(tOp, Argument1, Argument2, Argument3);
+                    var ternaryOp = (TernaryOperationType)Enum.Parse(typeof(TernaryOperationType), jToken["Operation"].ToString());
+                    argument1 = ProcessJObject((JObject)jToken["Argument1"]);
+                    argument2 = ProcessJObject((JObject)jToken["Argument2"]);
+                    var argument3 = ProcessJObject((JObject)jToken["Argument3"]);
+                    return new TernaryOperation(ternaryOp, argument1, argument2, argument3);
                 case nameof(UnaryOperation):
                     var unaryOp = (UnaryOperationType)Enum.Parse(typeof(UnaryOperationType), jToken["Operation"].ToString());
-                    Argument1 = ProcessJObject((JObject)jToken["Argument"]);
-                    return new UnaryOperation(unaryOp, Argument1);
+                    argument1 = ProcessJObject((JObject)jToken["Argument"]);
+                    return new UnaryOperation(unaryOp, argument1);
                 case nameof(Unknown):
                     var type = (ExpressionType)Enum.Parse(typeof(ExpressionType), jToken["Type"].ToString());
                     return new Unknown(jToken["Text"].ToString(), type);
