@@ -18,13 +18,13 @@ namespace Messages.Extensions
             // If the data is not compressed, positions refer to data itself. Otherwise they refer
             // to buffer, and callers must read from buffer.
             buffer = data;
-            // Compressed data is only recognised at offset 0. Extension type code 99 holds a
-            // 32-bit uncompressed length followed by LZ4 data.
+            // Compressed data is only recognised at offset 0. An extension with the LZ4 type code
+            // (99) holds a 32-bit uncompressed length followed by LZ4 data.
             if (offset == 0 && MessagePackBinary.GetMessagePackType(data, 0) == MessagePackType.Extension)
             {
                 var info = MessagePackBinary.ReadExtensionFormatHeader(data, 0, out var readSize);
                 var rOffset = readSize;
-                if (info.TypeCode == 99)
+                if (info.TypeCode == LZ4MessagePackSerializer.ExtensionTypeCode)
                 {
                     var length = MessagePackBinary.ReadInt32(data, readSize, out readSize);
                     rOffset += readSize;
@@ -33,9 +33,9 @@ namespace Messages.Extensions
                 }
             }
 
-            for (var pIndx = 0; pIndx < properties.Length; pIndx++)
+            for (var propertyIndex = 0; propertyIndex < properties.Length; propertyIndex++)
             {
-                string currentProperty = properties[pIndx];
+                string currentProperty = properties[propertyIndex];
                 // An empty path segment, such as one from "a..b", throws IndexOutOfRangeException
                 // here.
                 if (currentProperty[0] == '[' &&
@@ -45,12 +45,12 @@ namespace Messages.Extensions
                     var messagePackType = MessagePackBinary.GetMessagePackType(buffer, position);
                     if (messagePackType != MessagePackType.Array)
                         throw new InvalidOperationException(
-                            $"Can't find property \"{string.Join(".", properties.Take(pIndx + 1))}\" because type of object on offset {position} is not Array type.");
+                            $"Can't find property \"{string.Join(".", properties.Take(propertyIndex + 1))}\" because type of object on offset {position} is not Array type.");
                     var arrayHeader = MessagePackBinary.ReadArrayHeader(buffer, position, out var readSize);
                     if (index >= arrayHeader)
                     {
                         throw new InvalidOperationException(
-                            $"Can't find property \"{string.Join(".", properties.Take(pIndx + 1))}\".");
+                            $"Can't find property \"{string.Join(".", properties.Take(propertyIndex + 1))}\".");
                     }
 
                     position += readSize;
@@ -68,7 +68,7 @@ namespace Messages.Extensions
                     var messagePackType = MessagePackBinary.GetMessagePackType(buffer, position);
                     if (messagePackType != MessagePackType.Map)
                         throw new InvalidOperationException(
-                            $"Can't find property \"{string.Join(".", properties.Take(pIndx + 1))}\" because type of object on offset {position} is not Map type.");
+                            $"Can't find property \"{string.Join(".", properties.Take(propertyIndex + 1))}\" because type of object on offset {position} is not Map type.");
                     var mapHeader = MessagePackBinary.ReadMapHeader(buffer, position, out var readSize);
                     position += readSize;
                     var name = string.Empty;
@@ -93,7 +93,7 @@ namespace Messages.Extensions
                     // check.
                     if (i == mapHeader && !name.Equals(currentProperty, StringComparison.Ordinal))
                         throw new InvalidOperationException(
-                            $"Can't find property \"{string.Join(".", properties.Take(pIndx + 1))}\".");
+                            $"Can't find property \"{string.Join(".", properties.Take(propertyIndex + 1))}\".");
                     // Moves past the matched key so position points at its value.
                     position += readSize;
                 }
@@ -112,7 +112,7 @@ namespace Messages.Extensions
             {
                 var info = MessagePackBinary.ReadExtensionFormatHeader(data, 0, out var readSize);
                 var rOffset = readSize;
-                if (info.TypeCode == 99)
+                if (info.TypeCode == LZ4MessagePackSerializer.ExtensionTypeCode)
                 {
                     var length = MessagePackBinary.ReadInt32(data, readSize, out readSize);
                     rOffset += readSize;

@@ -1,4 +1,5 @@
 using MessagePack;
+using Messages.DataContracts;
 
 namespace Messages.Infrascture
 {
@@ -6,12 +7,12 @@ namespace Messages.Infrascture
     public sealed class ScanEnvironment
     {
         /// <summary>
-        /// Defaults apply when a payload omits these keys: the timeout starts at 3600, and
-        /// incremental options are created so they are never null.
+        /// Defaults apply when a payload omits these keys: the timeout starts at the scan settings'
+        /// default of 3600, and incremental options are created so they are never null.
         /// </summary>
         public ScanEnvironment()
         {
-            PreprocessingTimeout = 3600;
+            PreprocessingTimeout = ScanSettingsDefaults.PreprocessingTimeout;
             IncrementOptions = new IncrementOptions();
         }
 

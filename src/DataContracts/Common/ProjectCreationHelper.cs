@@ -1,5 +1,6 @@
 using System;
 using System.Threading.Tasks;
+using Messages.DataContracts.Validation;
 
 namespace Messages.DataContracts.Common
 {
@@ -12,8 +13,7 @@ namespace Messages.DataContracts.Common
         public static async Task<string> GenerateNameForNewProjectAsync(string initialName, Func<string, Task<bool>> checkNameIsReserved)
         {
             var index = 1;
-            var basisProjectName = initialName;
-            NormalizeBasisProjectName(initialName, initialName, out basisProjectName);
+            NormalizeBasisProjectName(initialName, initialName, out var basisProjectName);
             var correctedProjectName = basisProjectName;
             var isReserved = await checkNameIsReserved(correctedProjectName).ConfigureAwait(false);
 
@@ -39,8 +39,7 @@ namespace Messages.DataContracts.Common
         public static string GenerateNameForNewProject(string initialName, Func<string, bool> checkNameIsReserved)
         {
             var index = 1;
-            var basisProjectName = initialName;
-            NormalizeBasisProjectName(initialName, initialName, out basisProjectName);
+            NormalizeBasisProjectName(initialName, initialName, out var basisProjectName);
             var correctedProjectName = basisProjectName;
             var isReserved = checkNameIsReserved(correctedProjectName);
 
@@ -63,18 +62,18 @@ namespace Messages.DataContracts.Common
         /// </summary>
         public static string GetNormalizedProjectName(string initialName)
         {
-            var correctedLength = Math.Min(initialName.Length, 255);
+            var correctedLength = Math.Min(initialName.Length, ProjectValidator.MaxNameLength);
             return initialName.Substring(0, correctedLength);
         }
 
         private static bool NormalizeBasisProjectName(string basisName, string candidateName, out string newBasisName)
         {
             newBasisName = basisName;
-            if (candidateName.Length > 255)
+            if (candidateName.Length > ProjectValidator.MaxNameLength)
             {
                 // Trims the base by exactly the excess over 255; Math.Min keeps the length from
                 // growing past the base.
-                var index = Math.Min(basisName.Length, basisName.Length - candidateName.Length + 255);
+                var index = Math.Min(basisName.Length, basisName.Length - candidateName.Length + ProjectValidator.MaxNameLength);
                 newBasisName = basisName.Substring(0, index);
 
                 return true;
